@@ -19,6 +19,7 @@ public class Season {
 		// Destroying this season's own clone first keeps repeated calls from stacking copies.
 		Object.Destroy (GameObject.Find ("Summer(Clone)"));
 		Object.Instantiate(Resources.Load("Summer"));
+		Object.Destroy (GameObject.Find ("Clovers(Clone)"));
 		Object.Instantiate(Resources.Load("Clovers"));
 		
 		Object.Destroy (GameObject.Find ("SnowCap(Clone)"));
@@ -80,6 +81,9 @@ public class Season {
 		Object.Instantiate(Resources.Load("Winter"), new Vector3 (0, 0.5f, 0), Quaternion.identity);
 		Object.Destroy (GameObject.Find ("Clovers(Clone)"));
 		Object.Destroy (GameObject.Find ("Dandelions(Clone)"));
+		Object.Destroy (GameObject.Find ("SnowCap(Clone)"));
+		Object.Destroy (GameObject.Find ("Snow_capSmall(Clone)"));
+		Object.Destroy (GameObject.Find ("SnowMan(Clone)"));
 		Object.Instantiate(Resources.Load("SnowCap"));
 		Object.Instantiate(Resources.Load("Snow_capSmall"));
 		Object.Instantiate(Resources.Load("SnowMan"));
@@ -102,6 +106,7 @@ public class Season {
 		Object.Destroy (GameObject.Find ("Summer(Clone)"));
 		Object.Destroy (GameObject.Find ("Spring(Clone)"));
 		Object.Instantiate(Resources.Load("Spring"));
+		Object.Destroy (GameObject.Find ("Dandelions(Clone)"));
 		Object.Instantiate(Resources.Load("Dandelions"));
 		
 		Object.Destroy (GameObject.Find ("SnowCap(Clone)"));

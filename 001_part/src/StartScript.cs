@@ -454,7 +454,7 @@ public class StartScript : MonoBehaviour
 		if (key.Equals ("scroll")) {
 			Preferences.scroll = myPreferences.Get<bool> ("scroll");
 		}
-		if (key.Equals ("particlesQuantity")) {
+		if (key.Equals ("particles_quantity")) {
 			Preferences.particlesQuantity = myPreferences.Get<float> ("particlesQuantity");
 		}
 		if (key.Equals ("weatherPos")) {
@@ -526,6 +526,7 @@ public class StartScript : MonoBehaviour
 		Preferences.tempPos = myPreferences.Get<int> ("tempPos");
 		Preferences.quality = myPreferences.Get<int> ("quality");
 		Preferences.postEffects = myPreferences.Get<bool> ("postEffects");
+		Preferences.frameRate = myPreferences.Get<int> ("frameRate");
 
 		enablePostEffects (Preferences.postEffects);
 		QualitySettings.SetQualityLevel (Preferences.quality, true);
