@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using UnityEngine.UI;
@@ -53,7 +54,7 @@ public class Session
 			case "tap" when tap != null: tap(); break;
 			case "turn": Turn(words[1]); break;
 			case "wait":
-				for (int i = 0; i < float.Parse(words[1]) * 30; i++)
+				for (int i = 0; i < float.Parse(words[1], CultureInfo.InvariantCulture) * 30; i++)
 					Frame();
 				break;
 			case "key": Input.keysDown = new[] { KeyCode.Escape }; break;
