@@ -29,9 +29,7 @@ namespace UnityEngine
 
 	public class AndroidJavaProxy
 	{
-		public readonly string javaInterface;
-
-		public AndroidJavaProxy(string javaInterface) => this.javaInterface = javaInterface;
+		public AndroidJavaProxy(string javaInterface) { }
 
 		/// <summary>A call from Java: runs this proxy's own method of that name, private ones too.</summary>
 		public virtual object Invoke(string methodName, object[] args) =>

@@ -2,7 +2,7 @@
 // the host sets Event.current, and a selection grid answers a mouse-up over one of its cells.
 namespace UnityEngine
 {
-	public enum EventType { MouseDown, MouseUp, Repaint }
+	public enum EventType { MouseDown, MouseUp }
 	public enum FocusType { Passive }
 
 	public class Event
@@ -22,14 +22,12 @@ namespace UnityEngine
 
 	public class GUIContent
 	{
-		public string text;
-		public GUIContent(string text) => this.text = text;
+		public GUIContent(string text) { }
 	}
 
 	public class GUIStyle
 	{
-		public string name;
-		public static implicit operator GUIStyle(string name) => new GUIStyle { name = name };
+		public static implicit operator GUIStyle(string name) => new GUIStyle();
 	}
 
 	public static class GUI

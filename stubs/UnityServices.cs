@@ -21,12 +21,11 @@ namespace UnityEngine
 	}
 
 	public enum KeyCode { Escape }
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum TouchPhase { Began, Moved, Ended }
 	public enum DeviceOrientation { Unknown, Portrait, LandscapeLeft }
 
 	public struct Touch
 	{
-		public int fingerId;
 		public Vector2 position;
 		public TouchPhase phase;
 	}
