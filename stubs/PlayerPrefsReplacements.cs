@@ -10,10 +10,10 @@ namespace PreviewLabs
 		static readonly PrefsFile file = new("PreviewLabsPlayerPrefs.txt");
 
 		public static string GetString(string key, string defaultValue) => file.Values.TryGetValue(key, out var value) ? value : defaultValue;
-		public static int GetInt(string key, int defaultValue) => file.Values.TryGetValue(key, out var value) ? int.Parse(value) : defaultValue;
+		public static int GetInt(string key, int defaultValue) => file.GetInt(key, defaultValue);
 		public static float GetFloat(string key, float defaultValue) => file.Values.TryGetValue(key, out var value) ? float.Parse(value, CultureInfo.InvariantCulture) : defaultValue;
 		public static void SetString(string key, string value) => file.Values[key] = value;
-		public static void SetInt(string key, int value) => file.Values[key] = value.ToString();
+		public static void SetInt(string key, int value) => file.SetInt(key, value);
 		public static void SetFloat(string key, float value) => file.Values[key] = value.ToString("R", CultureInfo.InvariantCulture);
 		public static void Flush() => file.Save();
 	}

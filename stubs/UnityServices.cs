@@ -64,8 +64,8 @@ namespace UnityEngine
 	public static class PlayerPrefs
 	{
 		static readonly PrefsFile file = new("PlayerPrefs.txt");
-		public static int GetInt(string key, int defaultValue) => file.Values.TryGetValue(key, out var value) ? int.Parse(value) : defaultValue;
-		public static void SetInt(string key, int value) => file.Values[key] = value.ToString();
+		public static int GetInt(string key, int defaultValue) => file.GetInt(key, defaultValue);
+		public static void SetInt(string key, int value) => file.SetInt(key, value);
 		public static void Save() => file.Save();
 	}
 }
@@ -93,9 +93,13 @@ class PrefsFile
 		}
 	}
 
+	public int GetInt(string key, int defaultValue) => Values.TryGetValue(key, out var value) ? int.Parse(value) : defaultValue;
+	public void SetInt(string key, int value) => Values[key] = value.ToString();
+
 	public void Save()
 	{
-		Directory.CreateDirectory(UnityEngine.Application.persistentDataPath);
-		File.WriteAllLines(Path.Combine(UnityEngine.Application.persistentDataPath, fileName), Values.Select(p => p.Key + "\t" + p.Value));
+		var lines = Values.Select(p => p.Key + "\t" + p.Value);
+		Directory.CreateDirectory(Path.GetDirectoryName(path));
+		File.WriteAllLines(path, lines);
 	}
 }
