@@ -119,10 +119,10 @@ public class JobTests : IDisposable
 		var rock = GameObject.Find("RockMesh").GetComponent<Renderer>().material;
 		var expected = new (string pref, string shown, string tint, string rock)[]
 		{
+			("summer", "Summer,Clovers", "RGBA(1, 1, 1, 1)", "!Stone"),
+			("spring", "Spring,Dandelions", "RGBA(0.478, 0.78, 0.361, 1)", "!Stone"),
 			("winter", "Winter,SnowCap,Snow_capSmall,SnowMan", "", "!Winter_stone"),
 			("autumn", "Autumn", "RGBA(1, 0.431, 0, 1)", "!Stone"),
-			("spring", "Spring,Dandelions", "RGBA(0.478, 0.78, 0.361, 1)", "!Stone"),
-			("summer", "Summer,Clovers", "RGBA(1, 1, 1, 1)", "!Stone"),
 		};
 		foreach (var season in expected)
 		{
@@ -130,6 +130,8 @@ public class JobTests : IDisposable
 			Assert.Equal((season.shown, season.rock), (SeasonShown(), rock.mainTexture.name));
 			if (season.tint != "")
 				Assert.Equal(season.tint, leaves.color.ToString());
+			// Set again: a second copy of its objects would stay beside the next season.
+			Run("pref season season=" + season.pref);
 		}
 		Run("pref season season=winter", "location lat=-33.9 lon=18.4 address=Cape Town fullAddress=Cape Town", "pref season season=auto");
 		Assert.Equal("Summer,Clovers", SeasonShown());
