@@ -134,7 +134,7 @@ public class JobTests : IDisposable
 			Run("pref season season=" + season.pref);
 		}
 		Run("pref season season=winter", "location lat=-33.9 lon=18.4 address=Cape Town fullAddress=Cape Town", "pref season season=auto");
-		Assert.Equal("Summer,Clovers", SeasonShown());
+		Assert.Equal(expected.Single(s => s.pref == byMonth[(DateTime.Now.Month + 5) % 12].ToLower()).shown, SeasonShown());
 	}
 
 	[Fact]

@@ -227,7 +227,7 @@ public class StartScript : MonoBehaviour
 			TODSky.Cycle.Year = date.Year;
 			TODSky.World.Latitude = (float)myLoc.lat;
 			TODSky.World.Longitude = (float)myLoc.lon;
-			TODSky.World.UTC = DateTimeOffset.Now.Offset.Hours;
+			TODSky.World.UTC = (float)DateTimeOffset.Now.Offset.TotalHours;
 		} else {
 			guiScript.tempMinMax = LanguageManager.Instance.GetTextValue("loading");
 			guiScript.weather = String.Empty;
@@ -245,33 +245,30 @@ public class StartScript : MonoBehaviour
 	private void getScene ()
 	{
 		if (Preferences.season.Equals ("auto")) {
-			DateTime date = DateTime.Now;
+			// Southern seasons are six months from the northern ones.
+			DateTime date = myLoc.lat >= 0 ? DateTime.Now : DateTime.Now.AddMonths (6);
 			int month = date.Month;
-			if (myLoc.lat >= 0) {
-				switch (month) {
-				case 1:
-				case 2:
-				case 12:
-					Season.setWinter ();
-					break;
-				case 3:
-				case 4:
-				case 5:
-					Season.setSpring ();
-					break;
-				case 6:
-				case 7:
-				case 8:
-					Season.setSummer ();
-					break;
-				case 9:
-				case 10:
-				case 11:
-					Season.setAutumn ();
-					break;
-				}
-			} else {
+			switch (month) {
+			case 1:
+			case 2:
+			case 12:
+				Season.setWinter ();
+				break;
+			case 3:
+			case 4:
+			case 5:
+				Season.setSpring ();
+				break;
+			case 6:
+			case 7:
+			case 8:
 				Season.setSummer ();
+				break;
+			case 9:
+			case 10:
+			case 11:
+				Season.setAutumn ();
+				break;
 			}
 		} else if (Preferences.season.Equals ("spring")) {
 			Season.setSpring ();
@@ -337,7 +334,7 @@ public class StartScript : MonoBehaviour
 			sign = -1;
 		else
 			sign = 1;
-		return (float)((remainMoon) / (3600 * 24) / 14.75f - 1) * sign;
+		return (float)((remainMoon) / (3600 * 24f) / 14.75f - 1) * sign;
 	}
 
 	// Update is called once per frame
