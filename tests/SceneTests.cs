@@ -4,8 +4,8 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>Each job of the scene, through the start's own scene and session lines.</summary>
-public class JobTests : IDisposable
+/// <summary>What the scene does, through the start's own scene and session lines.</summary>
+public class SceneTests : IDisposable
 {
 	const string Prefs = "prefs dateFormat=dd.MM timeFormat=H:mm showTemp=true showWeatherMisc=true season=summer fontSize=1 unityColor=FFFFFFFF units=metric speed=1 scroll=true grassQuality=0.5 particlesQuantity=0.5 drops=true weatherPos=7 tempPos=1 quality=2 postEffects=true frameRate=30";
 	const string Location = "location lat=55.75 lon=37.62 address=Moscow fullAddress=Moscow, Russia";
@@ -16,7 +16,7 @@ public class JobTests : IDisposable
 	readonly TextWriter console = Console.Out;
 	Session session;
 
-	public JobTests() => Console.SetOut(output);
+	public SceneTests() => Console.SetOut(output);
 
 	public void Dispose()
 	{
