@@ -89,14 +89,14 @@ public class GUI_script : MonoBehaviour {
 		if (_weatherPos == _tempPos && tempVisible && weatherVisible) {
 			tempPanel.transform.parent = combinedPanel.transform;
 			weatherPanel.transform.parent = combinedPanel.transform;
-			getGUIPos (combinedPanel.GetComponent <RectTransform>(), _tempPos);
+			setGUIPos (combinedPanel.GetComponent <RectTransform>(), _tempPos);
 		}
 		else {
 			// Otherwise both go back beside combinedPanel and each is placed on its own.
 			tempPanel.transform.parent = combinedPanel.transform.parent;
 			weatherPanel.transform.parent = combinedPanel.transform.parent;
-			getGUIPos (tempPanel.GetComponent <RectTransform>(), _tempPos);
-			getGUIPos (weatherPanel.GetComponent <RectTransform>(), _weatherPos);
+			setGUIPos (tempPanel.GetComponent <RectTransform>(), _tempPos);
+			setGUIPos (weatherPanel.GetComponent <RectTransform>(), _weatherPos);
 		}
 	}
 
@@ -111,17 +111,17 @@ public class GUI_script : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Scales every text from its base size; for example, multy 1.5 gives the temperature 300 and
+	/// Scales every text from its base size; for example, multiplier 1.5 gives the temperature 300 and
 	/// the condition lines 75. The cast truncates toward zero.
 	/// </summary>
-	public void setFontSize (float multy) {
-		tempText.fontSize = (int)(tempTextSize * multy);
-		minMaxTempText.fontSize = (int)(minMaxTempTextSize * multy);
-		descriptionText.fontSize = (int)(weatherTextFontSize * multy);
-		humidityText.fontSize = (int)(weatherCondTextSize * multy);
-		windText.fontSize = (int)(weatherCondTextSize * multy);
-		pressureText.fontSize = (int)(weatherCondTextSize * multy);
-		cityText.fontSize = (int)(weatherCondTextSize * multy);
+	public void setFontSize (float multiplier) {
+		tempText.fontSize = (int)(tempTextSize * multiplier);
+		minMaxTempText.fontSize = (int)(minMaxTempTextSize * multiplier);
+		descriptionText.fontSize = (int)(weatherTextFontSize * multiplier);
+		humidityText.fontSize = (int)(weatherCondTextSize * multiplier);
+		windText.fontSize = (int)(weatherCondTextSize * multiplier);
+		pressureText.fontSize = (int)(weatherCondTextSize * multiplier);
+		cityText.fontSize = (int)(weatherCondTextSize * multiplier);
 	}
 	
 	void longPressStarted () {
@@ -133,12 +133,12 @@ public class GUI_script : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Despite the name, this writes anchors, pivot and offset straight into rect. Any _pos outside
+	/// Writes anchors, pivot and offset straight into rect. Any _pos outside
 	/// 1-9 leaves the bottom-left defaults with offset (100, 150).
 	/// </summary>
-	void getGUIPos (RectTransform rect, int _pos) {
-		float maxX = 0;
-		float minX = 0;
+	void setGUIPos (RectTransform rect, int _pos) {
+		float anchorX = 0;
+		float anchorY = 0;
 		float pivotX = 0;
 		float pivotY = 0;
 		// Base inset from the anchored corner. Centre columns zero x, the middle row zeroes y, and
@@ -147,76 +147,75 @@ public class GUI_script : MonoBehaviour {
 		float y = 150;
 		switch (_pos) {
 		case 7:
-			maxX = 0;
-			minX = 0;
+			anchorX = 0;
+			anchorY = 0;
 			pivotX = 0;
 			pivotY = 0;
 		break;
 		case 8:
-			maxX = 0.5f;
-			minX = 0;
+			anchorX = 0.5f;
+			anchorY = 0;
 			pivotX = 0.5f;
 			pivotY = 0;
 			x = 0;
 		break;
 		case 9:
-			maxX = 1;
-			minX = 0;
+			anchorX = 1;
+			anchorY = 0;
 			pivotX = 1;
 			pivotY = 0;
 			x *= -1;
 		break;
 		case 4:
-			maxX = 0;
-			minX = 0.5f;
+			anchorX = 0;
+			anchorY = 0.5f;
 			pivotX = 0;
 			pivotY = 0.5f;
 			y = 0;
 		break;
 		case 5:
-			maxX = 0.5f;
-			minX = 0.5f;
+			anchorX = 0.5f;
+			anchorY = 0.5f;
 			pivotX = 0.5f;
 			pivotY = 0.5f;
 			y = 0;
 			x = 0;
 		break;
 		case 6:
-			maxX = 1;
-			minX = 0.5f;
+			anchorX = 1;
+			anchorY = 0.5f;
 			pivotX = 1;
 			pivotY = 0.5f;
 			y = 0;
 			x *= -1;
 		break;
 		case 1:
-			maxX = 0;
-			minX = 1;
+			anchorX = 0;
+			anchorY = 1;
 			pivotX = 0;
 			pivotY = 1;
 			y *= -1;
 		break;
 		case 2:
-			maxX = 0.5f;
-			minX = 1;
+			anchorX = 0.5f;
+			anchorY = 1;
 			pivotX = 0.5f;
 			pivotY = 1;
 			y *= -1;
 			x = 0;
 		break;
 		case 3:
-			maxX = 1;
-			minX = 1;
+			anchorX = 1;
+			anchorY = 1;
 			pivotX = 1;
 			pivotY = 1;
 			y *= -1;
 			x *= -1;
 		break;
 		}
-		// maxX and minX act as the anchor's x and y here. Both anchors get the same point, so the
-		// rect keeps its own size.
-		rect.anchorMax = new Vector2 (maxX, minX);
-		rect.anchorMin = new Vector2 (maxX, minX);
+		// Both anchors get the same point, so the rect keeps its own size.
+		rect.anchorMax = new Vector2 (anchorX, anchorY);
+		rect.anchorMin = new Vector2 (anchorX, anchorY);
 		rect.pivot = new Vector2 (pivotX, pivotY);
 		rect.anchoredPosition = new Vector2 (x, y);
 	}
