@@ -169,25 +169,25 @@ public class StartScript : MonoBehaviour
 			string speedMeasure;
 			float metersInSpeed;
 			float pressureInMbar;
-			int roundedSpeed;
+			int pressureDecimals;
 			if (Preferences.units.Equals ("metric")) {
 				pressureInMbar = 0.75f;
 				metersInSpeed = 1;
 				temperatureMeasure = "C";
 				speedMeasure = LanguageManager.Instance.GetTextValue("mps");
-				roundedSpeed = 0;
+				pressureDecimals = 0;
 			} else if (Preferences.units.Equals ("imperial")) {
 				pressureInMbar = 0.02955f;
 				metersInSpeed = 1;
 				temperatureMeasure = "F";
 				speedMeasure = LanguageManager.Instance.GetTextValue("Mph");
-				roundedSpeed = 1;
+				pressureDecimals = 1;
 			} else {
 				pressureInMbar = 1;
 				metersInSpeed = 3.6f;
 				temperatureMeasure = "C";
 				speedMeasure = LanguageManager.Instance.GetTextValue("Kmh");
-				roundedSpeed = 0;
+				pressureDecimals = 0;
 			}
 			System.DateTime date = new DateTime (1970, 1, 1, 0, 0, 0, 0).AddSeconds (_weather.time).ToLocalTime ();
 			if (Preferences.showTemp) {
@@ -205,7 +205,7 @@ public class StartScript : MonoBehaviour
 			if (Preferences.showWeatherMisc) {
 				guiScript.weather = _weather.description.ToLower ();
 				guiScript.humidity = LanguageManager.Instance.GetTextValue("humidity") + ": " + _weather.humidity + "%";
-				guiScript.pressure = LanguageManager.Instance.GetTextValue("pressure") + ": " + Math.Round (_weather.pressure * pressureInMbar, roundedSpeed);
+				guiScript.pressure = LanguageManager.Instance.GetTextValue("pressure") + ": " + Math.Round (_weather.pressure * pressureInMbar, pressureDecimals);
 				guiScript.wind = LanguageManager.Instance.GetTextValue("wind") + ": " + Math.Round (_weather.speed * metersInSpeed, 1) + " " + speedMeasure;
 				if (_weather.index < 7) {
 					guiScript.city = myLoc.address + " (" + date.ToString (Preferences.timeFormat) + ")";
@@ -242,13 +242,12 @@ public class StartScript : MonoBehaviour
 	
 
 	
-	private void getScene ()
+	private void setScene ()
 	{
 		if (Preferences.season.Equals ("auto")) {
 			// Southern seasons are six months from the northern ones.
 			DateTime date = myLoc.lat >= 0 ? DateTime.Now : DateTime.Now.AddMonths (6);
-			int month = date.Month;
-			switch (month) {
+			switch (date.Month) {
 			case 1:
 			case 2:
 			case 12:
@@ -334,7 +333,7 @@ public class StartScript : MonoBehaviour
 			sign = -1;
 		else
 			sign = 1;
-		return (float)((remainMoon) / (3600 * 24f) / 14.75f - 1) * sign;
+		return (remainMoon / (3600 * 24f) / 14.75f - 1) * sign;
 	}
 
 	// Update is called once per frame
@@ -438,8 +437,7 @@ public class StartScript : MonoBehaviour
 			updateUISettings ();
 		}
 		if (key.Equals ("color")) {
-			string tempColor = myPreferences.Get<string> ("unityColor");
-			Preferences.fontColor = HexToColor (tempColor);
+			Preferences.fontColor = HexToColor (myPreferences.Get<string> ("unityColor"));
 			updateUISettings ();
 		}
 		if (key.Equals ("units")) {
@@ -479,7 +477,7 @@ public class StartScript : MonoBehaviour
 		}
 		if (key.Equals ("season")) {
 			Preferences.season = myPreferences.Get<string> ("season");
-			getScene ();
+			setScene ();
 		}
 
 		if (key.Equals ("postEffects")) {
@@ -511,8 +509,7 @@ public class StartScript : MonoBehaviour
 		Preferences.showWeatherMisc = myPreferences.Get<bool> ("showWeatherMisc");
 		Preferences.season = myPreferences.Get<string> ("season");
 		Preferences.fontSize = myPreferences.Get<float> ("fontSize");
-		string intColor = myPreferences.Get<string> ("unityColor");
-		Preferences.fontColor = HexToColor (intColor);
+		Preferences.fontColor = HexToColor (myPreferences.Get<string> ("unityColor"));
 		Preferences.units = myPreferences.Get<string> ("units");
 		Preferences.speed = myPreferences.Get<float> ("speed");
 		Preferences.scroll = myPreferences.Get<bool> ("scroll");
@@ -529,7 +526,7 @@ public class StartScript : MonoBehaviour
 		QualitySettings.SetQualityLevel (Preferences.quality, true);
 		Application.targetFrameRate = Preferences.frameRate;
 		updateUISettings ();
-		getScene ();
+		setScene ();
 		yield return null;
 	}
 
