@@ -97,7 +97,7 @@ public class StartScript : MonoBehaviour
 
 		myLoc = new MyLocation ();
 		weather = new Weather[13];
-		for (int i = 0; i < 13; i++) {
+		for (int i = 0; i < weather.Length; i++) {
 			weather [i] = new Weather ();
 		}
 		
